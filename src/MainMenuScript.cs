@@ -111,6 +111,11 @@ public class MainMenuScript : MonoBehaviour {
 		async =	Application.LoadLevelAsync (levelName);
 		yield return async;
 	}
+	IEnumerator showAdCoroutine()
+	{
+		ADManager.showInterstitial = true;
+		yield return null;
+	}
 	public void NoQuit()
 	{
 
