@@ -84,7 +84,8 @@ public class GameTests {
 
 	[Fact]
 	public void DoorsCloseOnlyWhileStandingThenTheTrainLeaves () {
-		var shown = Play ("wait 3", "click Door", "show");
+		Assert.Equal ("\"0\"", Value (Play ("wait 1", "show"), "Passengers"));
+		var shown = Run ("wait 2", "click Door", "show");
 		Assert.NotEqual ("\"0\"", Value (shown, "Passengers"));
 		Assert.Contains ("sound: door close", shown);
 		Assert.Contains ("Door door closed", shown);
