@@ -100,7 +100,7 @@ public class MainMenuScript : MonoBehaviour {
 					LoadingBar.fillAmount = 0.97f;
 				}
 			}
-			LoadALevel(levelName);
+			else StartCoroutine(LoadALevel(levelName));
 		}
 	
 	}

@@ -22,7 +22,7 @@ public class TrafficManager : MonoBehaviour {
 	// Update is called once per frame
 	void LateUpdate () {
 				if (TrainControls.startGame && TrainControls.gameMode.Equals ("Play") && !collided && !TrainControls.levelComplete && !TrainControls.timeOver && TrainControls.selfinstance.speed > 0) {
-						transform.Translate(-transform.forward*speed*Time.deltaTime);
+						transform.Translate(-transform.forward*speed*Time.deltaTime, Space.World);
 				}
 
 		}

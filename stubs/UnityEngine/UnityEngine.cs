@@ -31,10 +31,8 @@ namespace UnityEngine {
 		internal bool started;
 		public void Invoke (string methodName, float time) { Engine.invokes.Add ((this, methodName, Time.time + time)); }
 		public void CancelInvoke (string methodName) { Engine.invokes.RemoveAll (i => i.target == this && i.method == methodName); }
-		public void StartCoroutine (string methodName) {
-			var routine = (IEnumerator) Engine.Call (this, methodName);
-			if (routine.MoveNext ()) Engine.coroutines.Add (routine);
-		}
+		public void StartCoroutine (string methodName) { StartCoroutine ((IEnumerator) Engine.Call (this, methodName)); }
+		public void StartCoroutine (IEnumerator routine) { if (routine.MoveNext ()) Engine.coroutines.Add (routine); }
 		public static void print (object message) { Console.WriteLine (message); }
 	}
 
@@ -59,8 +57,10 @@ namespace UnityEngine {
 		public Vector3 forward => new (0, 0, 1);
 		public Transform parent { get => up; set { up?.children.Remove (this); up = value; value?.children.Add (this); } }
 		public Transform GetChild (int index) => children [index];
-		public void Translate (Vector3 translation) { position += translation; }
+		public void Translate (Vector3 translation, Space relativeTo = Space.Self) { position += translation; }  // no rotation here, so both spaces agree
 	}
+
+	public enum Space { World, Self }
 
 	public class RectTransform : Transform { public Vector2 anchoredPosition; }
 
