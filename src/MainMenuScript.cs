@@ -258,7 +258,7 @@ public class MainMenuScript : MonoBehaviour {
 	public void MoreGamesFtn()
 	{if(!playBtnClicked)
 		{clickFtn ();
-			ADManager.MoreGameFHGFF ();
+			ADManager.MoreGames ();
 		}
 	}
 	public void shareFtn()

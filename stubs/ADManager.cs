@@ -9,7 +9,7 @@ public static class ADManager {
 	public static void Failed () { Say ("failed"); }
 	public static void Cleared () { Say ("cleared"); }
 	public static void BackPress () { Say ("back press"); }
-	public static void MoreGameFHGFF () { Say ("more games"); }
+	public static void MoreGames () { Say ("more games"); }
 	public static void ShareURL () { Say ("share"); }
 	static void Say (string what) { Console.WriteLine ("ad: " + what); }
 }
